@@ -1,0 +1,4 @@
+namespace Commons.Util
+{
+	delegate void HttpProcessListener(HttpProcessResult result, object args);
+}
