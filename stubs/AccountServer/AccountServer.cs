@@ -66,7 +66,8 @@ public class AccountServer
 	void Answer(HttpListenerContext context)
 	{
 		string page = context.Request.Url.AbsolutePath;
-		if(page != path + "register.php" && page != path + "login.php")
+		bool register = page == path + "register.php";
+		if(!register && page != path + "login.php")
 		{
 			context.Response.StatusCode = 404;
 			return;
@@ -74,7 +75,7 @@ public class AccountServer
 		JObject query = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
 		string user_name = (string)query["user_name"], password = (string)query["password"];
 		object answer;
-		if(page == path + "register.php")
+		if(register)
 		{
 			if(string.IsNullOrEmpty(user_name) || string.IsNullOrEmpty(password))
 				answer = new { code = 1, message = "user_name and password must not be empty" };
