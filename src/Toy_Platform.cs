@@ -168,7 +168,7 @@ namespace Prisatia
 			try
 			{
 				AccountLoginResult login_result = Commons.Util.JsonUtil.JsonToObject<AccountLoginResult>(content);
-				m_UserInfo = new UserInfo(login_params.user_name, login_result.uid, login_result.session, login_result.key);
+				m_UserInfo = login_result.code == 0 ? new UserInfo(login_params.user_name, login_result.uid, login_result.session, login_result.key) : null;
 				listener(login_result.code, login_result.message, m_UserInfo);
 			}
 			catch(Exception)

@@ -73,6 +73,8 @@ public class ToyPlatformTests
 		Assert.Equal((1, "user_name and password must not be empty"), empty);
 		Assert.Equal(4, wrong.code);
 		Assert.Equal("wrong user_name or password", wrong.message);
+		Assert.Null(wrong.userInfo);
+		Assert.False(platform.IsLogin());
 	}
 
 	[Fact]
